@@ -141,10 +141,6 @@ public class Mesh_Maker : MonoBehaviour  //ヘルメット不透明
         
     }
 
-    /// <summary>
-    /// Make never fills Vertex_List_back, so this relies on it having the same count as
-    /// Vertex_List.
-    /// </summary>
     public void Position_Reset()
     {
         for (int a = 0; a < Vertex_List.Count; a++)
@@ -223,6 +219,7 @@ public class Mesh_Maker : MonoBehaviour  //ヘルメット不透明
             Vtmp.y = PinPoints[a].y / (size_2D.y / 2) * (size.y / 2) + 1f;
             Vertex_List.Add(new Vector3(SIZE, Vtmp.y, 0));
         }
+        Vertex_List_back.AddRange(Vertex_List);
 
 
 
