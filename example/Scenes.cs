@@ -21,6 +21,9 @@ public static class Scenes
             case "Capture":
                 Capture(MakeFade());
                 break;
+            case "Photo_View":
+                PhotoView(MakeFade());
+                break;
             default:
                 Console.WriteLine("no scene is built for " + name);
                 break;
@@ -109,6 +112,50 @@ public static class Scenes
         Host.Set(capture.Aspect_Keeper, "targetCamera", capture.PhotoCamera);
         Host.Set(capture.Aspect_Keeper, "aspect", new Vector2(1080, 1240));
         capture.Photo_mat = new Material();
+    }
+
+    /// <summary>The list scrolls inside Photo_Base; a picked pair shows in Image_Base, before at x 0 and after at x 1200.</summary>
+    static void PhotoView(Fade fade)
+    {
+        var view = Add<ViewManager>("ViewManager");
+        view.fade = fade;
+        var read = Add<Photo_Read>("Photo_Read");
+        GameObject check = Make("Input_Check");
+        var swipe = check.AddComponent<View_Swipe>();
+        var input = view.Input_Check = read.Input_Check = check.AddComponent<Input_Check>();
+        input.view_Swipe = swipe;
+        view.Photo_Base = read.canvas = Make("Photo_Base");
+        input.Photo_Base = (RectTransform)view.Photo_Base.transform;
+        view.Image_Base = read.Image_Base = Make("Image_Base");
+        input.Image_Base = (RectTransform)view.Image_Base.transform;
+        var pick = view.Image_Base.AddComponent<Pick_Image>();
+        pick.Befor = Picture("Befor", view.Image_Base.transform);
+        pick.After = Picture("After", view.Image_Base.transform);
+        pick.After.transform.localPosition = new Vector3(1200, 0, 0);
+        view.Image_Base.SetActive(false);
+        input.bar = Add<Scrollbar>("scrool");
+        view.scrool = input.bar.gameObject;
+        view.CloseBuuton = Make("CloseBuuton");
+        view.Guide_Buck_View = Make("Guide_Buck_View");
+        view.Guide_text_View = Make("Guide_text_View");
+        foreach (var go in new[] { view.CloseBuuton, view.Guide_Buck_View, view.Guide_text_View }) go.SetActive(false);
+        read.viewManager = view;
+        read.Block = Prefab(() =>
+        {
+            var block = Add<View_Block>("Block");
+            block.Date = Add<Text>("Date", block.transform);
+            block.Befor = Picture("Befor", block.transform);
+            block.After = Picture("After", block.transform);
+            block.gameObject.AddComponent<View_Click>().View_Block = block;
+            return block.gameObject;
+        });
+    }
+
+    static Photo_View Picture(string name, Transform parent)
+    {
+        var picture = Add<Photo_View>(name, parent);
+        picture.Image = picture.gameObject.AddComponent<RawImage>();
+        return picture;
     }
 
     static T MeshObject<T>(string name, GameObject parent) where T : Component
