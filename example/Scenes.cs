@@ -8,6 +8,8 @@ public static class Scenes
 {
     public static void Build(string name)
     {
+        // Each sub-screen of Config has its Close button.
+        if (name.StartsWith("Config_")) Add<Scene_Close>("Close").Target_name = name;
         switch (name)
         {
             case "Title":
@@ -23,6 +25,34 @@ public static class Scenes
                 break;
             case "Photo_View":
                 PhotoView(MakeFade());
+                break;
+            case "Config":
+                fade = MakeFade();
+                Add<Config>("Config").fade = fade;
+                break;
+            case "Config_Help":
+            case "Config_Rule":
+                var web = Add<WebView>("WebView");
+                web.webViewObject = web.gameObject.AddComponent<WebViewObject>();
+                web.url = "https://example.com/" + (name == "Config_Help" ? "help" : "rules");
+                break;
+            case "Config_Policy":
+                Host.Set(Add<WebOpen>("WebOpen"), "url", "https://example.com/policy");
+                break;
+            case "Config_Inquiry":
+                var mail = Add<MailOpen>("MailOpen");
+                Host.Set(mail, "SEND_ADRESS", "support@example.com");
+                Host.Set(mail, "VER", "1.0.0");
+                mail.title_text = "Inquiry";
+                mail.top_text = "Please write your question here.";
+                mail.caution_text = "Please leave the lines below as they are.";
+                break;
+            case "Config_ver":
+                var check = Add<CHECK_SCREEN>("CHECK_SCREEN");
+                check.text = check.gameObject.AddComponent<Text>();
+                break;
+            case "Config_User_Data":
+            case "Config_Subscription":
                 break;
             default:
                 Console.WriteLine("no scene is built for " + name);

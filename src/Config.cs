@@ -56,7 +56,9 @@ public class Config : MonoBehaviour
         SceneManager.LoadScene("Config_Rule" , LoadSceneMode.Additive);
 	}
     public void Add_Policy(){
+        SceneManager.LoadScene("Config_Policy" , LoadSceneMode.Additive);
 	}
     public void Add_Inquiry(){
+        SceneManager.LoadScene("Config_Inquiry" , LoadSceneMode.Additive);
 	}
 }

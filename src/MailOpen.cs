@@ -23,8 +23,7 @@ public class MailOpen : MonoBehaviour
 
     void Update()
     {
-        // The cooldown counts down to zero. OpenMailer never sets it, so it only blocks after an
-        // outside change.
+        // The cooldown counts down to zero.
         if(cooltime>0){
             cooltime-=Time.deltaTime;
 
@@ -59,5 +58,6 @@ public class MailOpen : MonoBehaviour
         body   = Uri.EscapeDataString(body);                                // メール本文URLエンコード
         subject  = Uri.EscapeDataString(subject);                            // メール件名URLエンコード
         Application.OpenURL("mailto:" + SEND_ADRESS + "?subject=" + subject + "&body=" + body);
+        cooltime = 1.5f;
     }
 }

@@ -279,7 +279,7 @@ namespace UnityEngine
         public static bool isEditor { get; set; }
 
         /// <summary>The last URL handed to the phone's browser or mailer.</summary>
-        public static string openedURL { get; private set; }
+        public static string openedURL { get; set; }
 
         public static string persistentDataPath
         {
