@@ -55,11 +55,12 @@ public class Fade : MonoBehaviour
     {
         Fade_Out = true;
         Next_Scene = next;
+        fade.gameObject.SetActive(true);
     }
     /// <summary>
-    /// Returns true only while both flags are set.
+    /// Returns true while either fade runs.
     /// </summary>
     public bool GetState(){
-        return Fade_In&Fade_Out;
+        return Fade_In|Fade_Out;
     }
 }

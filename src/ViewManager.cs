@@ -25,8 +25,8 @@ public class ViewManager : MonoBehaviour
    bool END = false;
 
 
-    // Start is called before the first frame update
-    void Start()
+    // Update is called once per frame
+    void Update()
     {
         if( END)
         {
@@ -36,7 +36,7 @@ public class ViewManager : MonoBehaviour
         if( STOP)
         {
 
-        // STOP is only cleared here, once Start sees the fade not running.
+        // STOP is cleared once the fade is no longer running.
         if(!fade.GetState())
         {
           STOP =false;
@@ -48,8 +48,8 @@ public class ViewManager : MonoBehaviour
 
     }
 
-    // Update is called once per frame
-    void Update()
+    // Start is called before the first frame update
+    void Start()
     {
 
     }

@@ -116,5 +116,7 @@ public class PhotoViewTests : AppTest
         Host.Frames(1);
         Move(500, 500, View_Swipe.SwipeDirection.NONE);
         Move(500, 450, View_Swipe.SwipeDirection.DOWN);
+        Input.Release();
+        Host.Frames(1);
     }
 }

@@ -28,4 +28,18 @@ public class StartTests : AppTest
         Run("frames 40");
         Assert.Equal(new[] { scene }, SceneManager.loaded);
     }
+
+    [Fact]
+    public void A_press_while_the_scene_fades_in_is_ignored_and_the_fade_out_ends_on_a_shown_black_overlay()
+    {
+        Host.Load("Menu");
+        Run("frames 5", "press MenuManager.GoPhoto", "frames 40");
+        Assert.Equal(new[] { "Menu" }, SceneManager.loaded);
+        var overlay = Find<Image>("Overlay");
+        Assert.False(overlay.gameObject.activeSelf);
+        Run("press MenuManager.GoPhoto", "frames 40");
+        Assert.Equal(new[] { "Capture" }, SceneManager.loaded);
+        Assert.True(overlay.gameObject.activeSelf);
+        Assert.Equal(new Color(0, 0, 0, 1), overlay.color);
+    }
 }
