@@ -95,7 +95,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         /// <summary>The scene the object was made in; null for a prefab.</summary>
-        public readonly string scene = Player.scene;
+        internal readonly string scene = Player.scene;
         internal bool destroyed;
 
         public GameObject(string name)
