@@ -142,8 +142,9 @@ public static class Host
     static void Press(string target, string arg)
     {
         string[] parts = target.Split('.');
-        if (!Player.objects.Any(o => o.name == parts[0])) throw new ArgumentException(parts[0] + " is not loaded");
-        var found = Player.objects.Where(o => o.name == parts[0]).SelectMany(o => o.GetComponents<Component>())
+        var named = Player.objects.Where(o => o.name == parts[0]).ToList();
+        if (named.Count == 0) throw new ArgumentException(parts[0] + " is not loaded");
+        var found = named.SelectMany(o => o.GetComponents<Component>())
             .Select(c => (c, m: c.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1))))
             .FirstOrDefault(x => x.m != null);
         if (found.m == null) throw new ArgumentException(parts[0] + " has no method " + parts[1]);

@@ -215,9 +215,8 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             var live = Behaviours();
-            foreach (var b in live.Where(b => !b.started))
+            foreach (var b in live.Where(b => !b.started && Alive(b)))
             {
-                if (!Alive(b)) continue;
                 b.started = true;
                 Call(b, "Start");
             }
