@@ -27,9 +27,7 @@ public class Photo_Read : MonoBehaviour
         for (int a = 0; a < fileEntries.Length; a++)
         {
             
-            // The path prefix before the first underscore is the key; an underscore elsewhere in
-            // the path would cut it short.
-            string[] name = fileEntries[a].Split('_');
+            string[] name = { fileEntries[a].Remove(fileEntries[a].Length - "_A.jpg".Length) };
 
             GameObject obj = Instantiate(Block, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
             obj.transform.parent = canvas.transform;

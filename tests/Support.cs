@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Each test starts on a phone screen with an empty data folder of its own.</summary>
 public abstract class AppTest
 {
-    protected readonly string data = Directory.CreateTempSubdirectory("photo").FullName;
+    protected readonly string data = Directory.CreateTempSubdirectory("photo_").FullName;
 
     protected AppTest()
     {
