@@ -267,9 +267,11 @@ public class Capture : MonoBehaviour
         do{}while(!www.isDone);
         
         Texture T = www.texture;
+        www.Dispose();
 		
 		// This writes into the shared serialized material, not a copy, so every user of Photo_mat
-		// shows the new texture.
+		// shows the new texture. The texture it replaces, the last photo's, is freed.
+		Destroy(Photo_mat.mainTexture);
 		Photo_mat.SetTexture("_MainTex", T);
 
         return Photo_mat;
@@ -299,6 +301,7 @@ public class Capture : MonoBehaviour
         do{}while(!www.isDone);
         
         CameraImage.texture = www.texture as Texture;
+        www.Dispose();
         Phone_Camera.SetReverse(false);
     }
 

@@ -190,7 +190,7 @@ public class Input_Check : MonoBehaviour
 
     public void LimitCut()
     {
-        // Each cut removes one item's height of 720. This can leave Limit negative.
-        if (Limit > 0) Limit -= 720;
+        // Each cut removes one item's height of 720, down to no scroll range at all.
+        if (Limit > 0) Limit = Mathf.Max(Limit - 720, 0);
     }
 }

@@ -130,6 +130,7 @@ public void ToCheck()
         if(capture.SetP2toP1())
         {
             PhoneCam.Play();
+            Destroy(View.texture);
             View.texture = PhoneCam;
 
             if(REVERSE)
@@ -150,6 +151,7 @@ public void ToCheck()
 
     public void SetCameraImage()
     {
+        Destroy(View.texture);
         View.texture = PhoneCam;
 
         if (REVERSE)

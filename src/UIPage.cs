@@ -46,12 +46,13 @@ public class UIPage : MonoBehaviour
         if (IN)
         {
 
-            // Set_IN does not reset alpha, so fading in starts from wherever alpha is now.
-            if (alpha < 1f)
+            // Set_IN does not reset alpha, so fading in starts from wherever alpha is now; at 1 it ends
+            // on the next frame.
+            if (alpha <= 1f)
             {
                 // With speed 1 and 60 fps alpha rises about 0.0167 per frame, taking one second.
                 alpha += (1 / speed) * Time.deltaTime;
-                if (alpha > 1f)
+                if (alpha >= 1f)
                 {
                     alpha = 1f;
                     for (int a = 0; a < objects.Length; a++)
@@ -93,10 +94,10 @@ public class UIPage : MonoBehaviour
             // IN wins when both flags are set, so a fade-out waits for any fade-in to end.
             if (OUT)
             {
-                if (alpha > 0f)
+                if (alpha >= 0f)
                 {
                     alpha -= (1 / speed) * Time.deltaTime;
-                    if (alpha < 0f)
+                    if (alpha <= 0f)
                     {
                         alpha = 0f;
                         for (int a = 0; a < objects.Length; a++)

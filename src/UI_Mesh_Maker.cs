@@ -118,6 +118,7 @@ public class UI_Mesh_Maker : Graphic
    void make_Vertex()
    {
      Vertex_List.Clear();
+     Vertex_List_back.Clear();
      Index_List.Clear();
      UV_List.Clear();
 

@@ -314,6 +314,7 @@ namespace UnityEngine
     {
         public static int Abs(int value) => Math.Abs(value);
         public static float Abs(float value) => Math.Abs(value);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended }

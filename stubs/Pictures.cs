@@ -111,6 +111,11 @@ namespace UnityEngine
 
         public bool isDone => true;
         public Texture2D texture { get; }
+
+        /// <summary>Nothing to free here: the file was read whole.</summary>
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>

@@ -151,11 +151,17 @@ public class CaptureTests : AppTest
     }
 
     [Fact]
-    public void A_transition_asked_for_while_a_page_fades_is_refused()
+    public void A_transition_asked_for_while_a_page_fades_is_refused_and_a_fade_that_lands_on_its_end_is_done()
     {
         ToPage(1);
         Run("press Phone_Camera.ToCheck", "frames 10", "press Capture.SetP2toP3", "frames 70");
         Assert.True(Find("Page_2").activeSelf);
         Assert.False(Find("Page_3").activeSelf);
+
+        Find<UIPage>("Page_3").alpha = 1f;
+        Run("press Capture.SetP2toP3");
+        for (int i = 0; i < 4; i++) Player.Frame(0.25f);
+        Run("press Capture.SetP3toP4", "frames 70");
+        Assert.True(Find("Page_4").activeSelf);
     }
 }

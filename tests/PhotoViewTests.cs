@@ -78,6 +78,8 @@ public class PhotoViewTests : AppTest
         Assert.Equal(970, Find<Transform>("Photo_Base").localPosition.y, 0);
         Run("swipe 540 1500 540 300", "frames 120");
         Assert.Equal(0, Find<Transform>("Photo_Base").localPosition.y, 0);
+        Run("press Input_Check.LimitCut", "press Input_Check.LimitCut", "swipe 540 600 540 1300", "frames 120");
+        Assert.Equal(0, Find<Transform>("Photo_Base").localPosition.y, 0);
 
         Run("click Block(Clone) 1", "swipe 900 900 300 900", "frames 120");
         Assert.Equal(-1200, Find<Transform>("Image_Base").localPosition.x, 0);
