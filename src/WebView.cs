@@ -24,13 +24,13 @@ Vector2 obj_size = new Vector2(1080.0f,1920.0f);
 												int up_offset =100;
                         int up = up_offset + (int)((scr_y - obj_size.y)/2.0f);
 
-												//right
-                        int right_offset =500;
-                        int right = right_offset + (int)((scr_y - obj_size.y)/2.0f);
+												//bottom
+                        int bottom_offset =500;
+                        int bottom = bottom_offset + (int)((scr_y - obj_size.y)/2.0f);
 
 
 			  webViewObject.Init(null, null, null, null, null, null, false, true, "", 0, true, 0, true, false);
-				webViewObject.SetMargins(left, up, left, right, false);
+				webViewObject.SetMargins(left, up, left, bottom, false);
 				webViewObject.LoadURL(url);
 				webViewObject.SetVisibility(true);
 
