@@ -74,7 +74,7 @@ public class Capture : MonoBehaviour
         // With PC set, no photo is loaded and test_mat is used later, so desktop testing needs no
         // camera file.
         if(!PC){
-            Photoname = Phone_Camera.ToConfig();
+            Photoname = Phone_Camera.Save_A();
             SetPhoto(Photoname);
         }
 

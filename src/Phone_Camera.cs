@@ -164,7 +164,7 @@ public void ToCheck()
     /// Saves the frame as "_A" and returns the path without suffix, so the caller can add the
     /// matching "_B" image.
     /// </summary>
-    public string ToConfig()
+    public string Save_A()
     {
         tex = new Texture2D(PhoneCam.width, PhoneCam.height, TextureFormat.ARGB32, false);
         tex.SetPixels(PhoneCam.GetPixels());
