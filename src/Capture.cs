@@ -168,9 +168,6 @@ public class Capture : MonoBehaviour
             temporary_list[i] = Wire_Frames[i].GetComponent<RectTransform>().localPosition;
         }
 
-        Material Photo_mat;
-        Photo_mat = null;
-        
         if(!PC){
             Photo_mat = Make_Material(Photoname);
             Mesh_Maker.Set_Material(Photo_mat);
@@ -300,7 +297,7 @@ public class Capture : MonoBehaviour
         WWW www = new WWW("file://"+path+"_A.jpg");
         do{}while(!www.isDone);
         
-        CameraImage.texture = www.texture as Texture;
+        CameraImage.texture = www.texture;
         www.Dispose();
         Phone_Camera.SetReverse(false);
     }
@@ -309,7 +306,7 @@ public class Capture : MonoBehaviour
     {
         // A fixed 1080x1240 capture: the screen must be at least 1080 wide and 1240 tall, or
         // ReadPixels reads outside it.
-        Texture texture = new Texture2D(1080, 1240, TextureFormat.RGB24, false);
+        Texture2D texture = new Texture2D(1080, 1240, TextureFormat.RGB24, false);
 
 		// The photo camera is swapped in only for this one render, and the main camera is restored
 		// afterwards.
@@ -322,9 +319,9 @@ public class Capture : MonoBehaviour
 
         // Reads a band centred vertically. On a 1920-high screen it starts at y = 960 - 620 = 340.
         int H_half = Screen.height/2;
-		((Texture2D)texture).ReadPixels(new Rect(0, H_half-620, 1080, 1240), 0, 0);
-		((Texture2D)texture).Apply();
-		byte[] bytes = (texture as Texture2D).EncodeToJPG();
+		texture.ReadPixels(new Rect(0, H_half-620, 1080, 1240), 0, 0);
+		texture.Apply();
+		byte[] bytes = texture.EncodeToJPG();
 		Destroy(texture);
 
 		PhotoCamera.enabled = false;

@@ -81,7 +81,7 @@ public class Input_Check : MonoBehaviour
                     touch = Input.touches[0];
                     if (touch.phase == TouchPhase.Ended)
                     {
-                        reserve_offset_V = view_Swipe.GetSwipeRangeVec().y; ;
+                        reserve_offset_V = view_Swipe.GetSwipeRangeVec().y;
                         reserve_V = true;
                     }
                 }
@@ -184,7 +184,7 @@ public class Input_Check : MonoBehaviour
 
         // Example: 5 items give 720*2+250 = 1690 of scroll range and a bar size of 1/4.
         Limit = 720 * (num - 3) + 250;
-        bar.size = 1f / (float)(num - 1);
+        bar.size = 1f / (num - 1);
 
     }
 

@@ -42,13 +42,10 @@ public class MailOpen : MonoBehaviour
 
         // Device, OS, app version and language are added to the body so support replies have
         // context.
-        string caution =  caution_text;
-        string model = SystemInfo.deviceModel;
-
         string subject = title_text;
         string body = top_text + NEW_LINE + NEW_LINE + NEW_LINE;
-        body += caution + NEW_LINE + NEW_LINE;
-        body += "Device   : " + model + NEW_LINE;
+        body += caution_text + NEW_LINE + NEW_LINE;
+        body += "Device   : " + SystemInfo.deviceModel + NEW_LINE;
         body += "OS       : " + SystemInfo.operatingSystem + NEW_LINE;// OS
         body += "Ver      : " + VER + NEW_LINE;
         body += "Language : " + Application.systemLanguage.ToString() + NEW_LINE;

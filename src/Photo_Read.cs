@@ -27,7 +27,7 @@ public class Photo_Read : MonoBehaviour
         for (int a = 0; a < fileEntries.Length; a++)
         {
             
-            string[] name = { fileEntries[a].Remove(fileEntries[a].Length - "_A.jpg".Length) };
+            string name = fileEntries[a].Remove(fileEntries[a].Length - "_A.jpg".Length);
 
             GameObject obj = Instantiate(Block, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
             obj.transform.parent = canvas.transform;
@@ -38,9 +38,9 @@ public class Photo_Read : MonoBehaviour
 
             // When a block rejects the key, its "_A" file is deleted and it is left out of the
             // count.
-            if (!obj.GetComponent<View_Block>().Set_filename(name[0]))
+            if (!obj.GetComponent<View_Block>().Set_filename(name))
             {
-                File.Delete(name[0]+"_A.jpg");
+                File.Delete(name+"_A.jpg");
                 Destroy(obj);
                 count--;
             }
