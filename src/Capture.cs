@@ -169,7 +169,7 @@ public class Capture : MonoBehaviour
         }
 
         if(!PC){
-            Photo_mat = Make_Material(Photoname);
+            Make_Material(Photoname);
             Mesh_Maker.Set_Material(Photo_mat);
         }else{
             Mesh_Maker.Set_Material(test_mat);
